@@ -1,0 +1,4 @@
+// Gemeinsame Punktezahl aller Objekte: ObjectZugehoerigkeit zählt sie, PointsTextatRuntime zeigt sie.
+public static class CountedPoints {
+	public static int Points;
+}
