@@ -204,13 +204,13 @@ public static class Program
 		Level1AutoBuild pallets = Add("Level1AutoBuild").AddComponent<Level1AutoBuild>();
 		pallets.Palette1 = Goods("Pallet1", true, 1, false);
 		pallets.Palette2 = Goods("Pallet2", true, 2, false);
-		pallets.Palette3 = Goods("Pallet3", true, 3, false);
+		pallets.Palette3 = Goods("Pallet3", true, 3, true);
 		pallets.Palette4 = Goods("Pallet4", true, 1, true);
 		pallets.Palette5 = Goods("Pallet5", true, 3, true);
 		Level1AutoBuild2 stacks = Add("Level1AutoBuild2").AddComponent<Level1AutoBuild2>();
 		stacks.Staple1n = Goods("Stack1", false, 1, false);
 		stacks.Staple2n = Goods("Stack2", false, 2, false);
-		stacks.Staple3n = Goods("Stack3", false, 3, false);
+		stacks.Staple3n = Goods("Stack3", false, 3, true);
 		stacks.Staple4n = Goods("Stack4", false, 2, true);
 		stacks.Staple5n = Goods("Stack5", false, 3, true);
 
