@@ -27,9 +27,20 @@ public class GameTests
 
 	static ForkLiftControl Truck { get { return Engine.Objects.Select(o => o.GetComponent<ForkLiftControl>()).First(t => t != null); } }
 
+	static List<ObjectZugehoerigkeit> AllGoods(Func<ObjectZugehoerigkeit, bool> which)
+	{
+		return Engine.Objects.Select(o => o.GetComponent<ObjectZugehoerigkeit>()).Where(g => g != null && which(g)).ToList();
+	}
+
 	static ObjectZugehoerigkeit Goods(Func<ObjectZugehoerigkeit, bool> which)
 	{
-		return Engine.Objects.Select(o => o.GetComponent<ObjectZugehoerigkeit>()).First(g => g != null && which(g));
+		return AllGoods(which).First();
+	}
+
+	// The copies that Level1AutoBuild and Level1AutoBuild2 placed.
+	static IEnumerable<GameObject> Placed()
+	{
+		return Engine.Objects.Where(o => o.name.Contains('_'));
 	}
 
 	static void Rear(ForkLiftControl truck, Func<WheelCollider, float> value, float expected)
@@ -161,8 +172,8 @@ public class GameTests
 	public void J7_PalletsAndStacksFillTheirRows()
 	{
 		Open(() => Program.Level(false));
-		var placed = Engine.Objects.Where(o => o.name.Contains('_')).Select(o => o.transform.position).ToList();
-		Assert.All(Engine.Objects.Where(o => o.name.Contains('_')), o => Assert.Same(o, o.GetComponent<ObjectZugehoerigkeit>().MeTheObject));
+		var placed = Placed().Select(o => o.transform.position).ToList();
+		Assert.All(Placed(), o => Assert.Same(o, o.GetComponent<ObjectZugehoerigkeit>().MeTheObject));
 		foreach (var (z, count, from, step) in new[] { (-19.95f, 8, -21.5f, 1), (-14.95f, 8, -21.5f, 1), (-4.95f, 3, -21.5f, 1), (21.59f, 8, 87.53f, -1), (16.63f, 8, 87.53f, -1) })
 		{
 			var row = placed.Where(p => p.z == z).Select(p => p.x).ToList();
@@ -173,7 +184,7 @@ public class GameTests
 		var prefabs = Enumerable.Range(0, 20).SelectMany(build =>
 		{
 			Open(() => Program.Level(false));
-			return Engine.Objects.Where(o => o.name.Contains('_')).Select(o => (o.transform.position.z, o.name.Split('_')[0]));
+			return Placed().Select(o => (o.transform.position.z, o.name.Split('_')[0]));
 		}).ToLookup(copy => copy.Item1, copy => copy.Item2);
 		Assert.Equal(5, prefabs.Count);
 		Assert.All(prefabs, row => Assert.Equal(5, row.Distinct().Count()));
@@ -307,8 +318,8 @@ public class GameTests
 	{
 		CountedPoints.Points = 0;
 		Open(() => Program.Level(false));
-		var stock = Engine.Objects.Select(o => o.GetComponent<ObjectZugehoerigkeit>()).Where(g => g != null && g.isStock).ToList();
-		var fresh = Engine.Objects.Select(o => o.GetComponent<ObjectZugehoerigkeit>()).Where(g => g != null && g.isNew).ToList();
+		var stock = AllGoods(g => g.isStock);
+		var fresh = AllGoods(g => g.isNew);
 		Frame(Place(stock, "0,1,32") + Place(fresh, "60,1,0"));
 		Assert.Equal(0, CountedPoints.Points);
 		foreach (var (truck, shelf) in new[] { ("49.6,1,-6.4", "-32.9,1,30.1"), ("90.4,1,6.4", "27.9,1,34.9") })
