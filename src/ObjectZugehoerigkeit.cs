@@ -216,11 +216,11 @@ public class ObjectZugehoerigkeit : MonoBehaviour {
 				}
 				if(isMediumObject)
 				{
-					CountedPoints.Points = CountedPoints.Points+SmallObjectPoints;
+					CountedPoints.Points = CountedPoints.Points+MediumObjectPoints;
 				}
 				if(isLargeObject)
 				{
-					CountedPoints.Points = CountedPoints.Points+SmallObjectPoints;
+					CountedPoints.Points = CountedPoints.Points+LargeObjectPoints;
 				}
 				}
 			}else if(this.transform.position.z >=20f || this.transform.position.z <=4 || this.transform.position.x <=-34 || this.transform.position.x >=-25)
@@ -234,11 +234,11 @@ public class ObjectZugehoerigkeit : MonoBehaviour {
 				}
 				if(isMediumObject)
 				{
-					CountedPoints.Points = CountedPoints.Points-SmallObjectPoints;
+					CountedPoints.Points = CountedPoints.Points-MediumObjectPoints;
 				}
 				if(isLargeObject)
 				{
-					CountedPoints.Points = CountedPoints.Points-SmallObjectPoints;
+					CountedPoints.Points = CountedPoints.Points-LargeObjectPoints;
 				}
 				}
 			}

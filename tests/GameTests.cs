@@ -344,7 +344,7 @@ public class GameTests
 		foreach (string dump in new[] { "-33.9,1,4.1", "-25.1,1,19.9" })
 		{
 			Frame(Place(goods, dump));
-			Assert.True(CountedPoints.Points > 0);
+			Assert.Equal(goods.Sum(Score), CountedPoints.Points);
 			Frame(Place(goods, "-35,1,10"));
 			Assert.Equal(0, CountedPoints.Points);
 		}
