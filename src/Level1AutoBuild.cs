@@ -39,24 +39,24 @@ public class Level1AutoBuild : MonoBehaviour {
 					// The position advances before placement. The first pallet therefore lands at
 					// -21.5 + 4..5, which is -17.5 to -16.5.
 					StartXPos=StartXPos+Abstand;
-					Transform Triangle=(Transform)Instantiate(Palette1,new Vector3(StartXPos,StartYPos,StartZPos),transform.rotation);
+					Instantiate(Palette1,new Vector3(StartXPos,StartYPos,StartZPos),transform.rotation);
 					
 				}
 				if(RandomNumber==1){
 					StartXPos=StartXPos+Abstand;
-					Transform Triangle=(Transform)Instantiate(Palette2,new Vector3(StartXPos,StartYPos,StartZPos),transform.rotation);
+					Instantiate(Palette2,new Vector3(StartXPos,StartYPos,StartZPos),transform.rotation);
 				}
 				if(RandomNumber==2){
 					StartXPos=StartXPos+Abstand;
-					Transform Triangle=(Transform)Instantiate(Palette3,new Vector3(StartXPos,StartYPos,StartZPos),transform.rotation);
+					Instantiate(Palette3,new Vector3(StartXPos,StartYPos,StartZPos),transform.rotation);
 				}
 				if(RandomNumber==3){
 					StartXPos=StartXPos+Abstand;
-					Transform Triangle=(Transform)Instantiate(Palette4,new Vector3(StartXPos,StartYPos,StartZPos),transform.rotation);
+					Instantiate(Palette4,new Vector3(StartXPos,StartYPos,StartZPos),transform.rotation);
 				}
 				if(RandomNumber==4){
 					StartXPos=StartXPos+Abstand;
-					Transform Triangle=(Transform)Instantiate(Palette5,new Vector3(StartXPos,StartYPos,StartZPos),transform.rotation);
+					Instantiate(Palette5,new Vector3(StartXPos,StartYPos,StartZPos),transform.rotation);
 				}
 		}
 		
@@ -74,24 +74,24 @@ public class Level1AutoBuild : MonoBehaviour {
 				
 				if(RandomNumber==0){
 					StartXPos=StartXPos+Abstand;
-					Transform Triangle=(Transform)Instantiate(Palette1,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
+					Instantiate(Palette1,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
 					
 				}
 				if(RandomNumber==1){
 					StartXPos=StartXPos+Abstand;
-					Transform Triangle=(Transform)Instantiate(Palette2,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
+					Instantiate(Palette2,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
 				}
 				if(RandomNumber==2){
 					StartXPos=StartXPos+Abstand;
-					Transform Triangle=(Transform)Instantiate(Palette3,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
+					Instantiate(Palette3,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
 				}
 				if(RandomNumber==3){
 					StartXPos=StartXPos+Abstand;
-					Transform Triangle=(Transform)Instantiate(Palette4,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
+					Instantiate(Palette4,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
 				}
 				if(RandomNumber==4){
 					StartXPos=StartXPos+Abstand;
-					Transform Triangle=(Transform)Instantiate(Palette5,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
+					Instantiate(Palette5,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
 				}
 			}
 		// i==15 is likewise shared by rows two and three. Row three moves to z -4.95.
@@ -105,24 +105,24 @@ public class Level1AutoBuild : MonoBehaviour {
 				
 				if(RandomNumber==0){
 					StartXPos=StartXPos+Abstand;
-					Transform Triangle=(Transform)Instantiate(Palette1,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
+					Instantiate(Palette1,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
 					
 				}
 				if(RandomNumber==1){
 					StartXPos=StartXPos+Abstand;
-					Transform Triangle=(Transform)Instantiate(Palette2,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
+					Instantiate(Palette2,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
 				}
 				if(RandomNumber==2){
 					StartXPos=StartXPos+Abstand;
-					Transform Triangle=(Transform)Instantiate(Palette3,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
+					Instantiate(Palette3,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
 				}
 				if(RandomNumber==3){
 					StartXPos=StartXPos+Abstand;
-					Transform Triangle=(Transform)Instantiate(Palette4,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
+					Instantiate(Palette4,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
 				}
 				if(RandomNumber==4){
 					StartXPos=StartXPos+Abstand;
-					Transform Triangle=(Transform)Instantiate(Palette5,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
+					Instantiate(Palette5,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
 				}
 			}
 		if(i==22){
@@ -137,24 +137,24 @@ public class Level1AutoBuild : MonoBehaviour {
 				
 				if(RandomNumber==0){
 					StartXPos=StartXPos+Abstand;
-					Transform Triangle=(Transform)Instantiate(Palette1,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
+					Instantiate(Palette1,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
 					
 				}
 				if(RandomNumber==1){
 					StartXPos=StartXPos+Abstand;
-					Transform Triangle=(Transform)Instantiate(Palette2,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
+					Instantiate(Palette2,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
 				}
 				if(RandomNumber==2){
 					StartXPos=StartXPos+Abstand;
-					Transform Triangle=(Transform)Instantiate(Palette3,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
+					Instantiate(Palette3,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
 				}
 				if(RandomNumber==3){
 					StartXPos=StartXPos+Abstand;
-					Transform Triangle=(Transform)Instantiate(Palette4,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
+					Instantiate(Palette4,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
 				}
 				if(RandomNumber==4){
 					StartXPos=StartXPos+Abstand;
-					Transform Triangle=(Transform)Instantiate(Palette5,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
+					Instantiate(Palette5,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
 				}
 			}
 		

@@ -35,24 +35,24 @@ public class Level1AutoBuild2 : MonoBehaviour {
 					// The position steps before placement, so the first stack lands at
 					// 82.53–83.53.
 					StartXPos=StartXPos-Abstand;
-					Transform Triangle=(Transform)Instantiate(Staple1n,new Vector3(StartXPos,StartYPos,StartZPos),transform.rotation);
+					Instantiate(Staple1n,new Vector3(StartXPos,StartYPos,StartZPos),transform.rotation);
 					
 				}
 				if(RandomNumber==1){
 					StartXPos=StartXPos-Abstand;
-					Transform Triangle=(Transform)Instantiate(Staple2n,new Vector3(StartXPos,StartYPos,StartZPos),transform.rotation);
+					Instantiate(Staple2n,new Vector3(StartXPos,StartYPos,StartZPos),transform.rotation);
 				}
 				if(RandomNumber==2){
 					StartXPos=StartXPos-Abstand;
-					Transform Triangle=(Transform)Instantiate(Staple3n,new Vector3(StartXPos,StartYPos,StartZPos),transform.rotation);
+					Instantiate(Staple3n,new Vector3(StartXPos,StartYPos,StartZPos),transform.rotation);
 				}
 				if(RandomNumber==3){
 					StartXPos=StartXPos-Abstand;
-					Transform Triangle=(Transform)Instantiate(Staple4n,new Vector3(StartXPos,StartYPos,StartZPos),transform.rotation);
+					Instantiate(Staple4n,new Vector3(StartXPos,StartYPos,StartZPos),transform.rotation);
 				}
 				if(RandomNumber==4){
 					StartXPos=StartXPos-Abstand;
-					Transform Triangle=(Transform)Instantiate(Staple5n,new Vector3(StartXPos,StartYPos,StartZPos),transform.rotation);
+					Instantiate(Staple5n,new Vector3(StartXPos,StartYPos,StartZPos),transform.rotation);
 				}
 		}
 		
@@ -70,24 +70,24 @@ public class Level1AutoBuild2 : MonoBehaviour {
 				
 				if(RandomNumber==0){
 					StartXPos=StartXPos-Abstand;
-					Transform Triangle=(Transform)Instantiate(Staple1n,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
+					Instantiate(Staple1n,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
 					
 				}
 				if(RandomNumber==1){
 					StartXPos=StartXPos-Abstand;
-					Transform Triangle=(Transform)Instantiate(Staple2n,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
+					Instantiate(Staple2n,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
 				}
 				if(RandomNumber==2){
 					StartXPos=StartXPos-Abstand;
-					Transform Triangle=(Transform)Instantiate(Staple3n,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
+					Instantiate(Staple3n,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
 				}
 				if(RandomNumber==3){
 					StartXPos=StartXPos-Abstand;
-					Transform Triangle=(Transform)Instantiate(Staple4n,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
+					Instantiate(Staple4n,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
 				}
 				if(RandomNumber==4){
 					StartXPos=StartXPos-Abstand;
-					Transform Triangle=(Transform)Instantiate(Staple5n,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
+					Instantiate(Staple5n,new Vector3(StartXPos,StartYPos,StartZPos2),transform.rotation);
 				}
 			}
 		
