@@ -53,25 +53,25 @@ public class ObjectZugehoerigkeit : MonoBehaviour {
 	}
 
 	//Abfrage, wenn das entsprechende Objekt mit einem anderen in Kontakt geht.
-	void OnCollisionEnter(Collision MeTheObject)
+	void OnCollisionEnter(Collision collision)
 	{
 		// The crash sound is restarted once per contact point, so a hit with many contacts still
 		// sounds as one restart of the same source.
-		foreach(ContactPoint contact in MeTheObject.contacts)//bei jedem Kontaktpunkt den Aufprall-Sound abspielen.
+		foreach(ContactPoint contact in collision.contacts)//bei jedem Kontaktpunkt den Aufprall-Sound abspielen.
 		{
 			CrashSound.Play();
 		}
 		// Wenn Objekt explodieren darf...
 		if(CanExplode)
 		{
-			// Wenn die Geschwindigkeit einer Achse mindestens 2 beträgt und MeTheObject einen bestimmten Namen hat...
+			// Wenn die Geschwindigkeit einer Achse mindestens 2 beträgt und collision einen bestimmten Namen hat...
 			if(xvelocity>=2||yvelocity>=2||zvelocity>=2||xvelocity<=-2||yvelocity<=-2||zvelocity<=-2)
 			{
 				// Only colliders with these exact names can destroy the object, so renaming them
 				// in the scene changes which hits count. The speed tested here is the one stored
 				// in the last Update, not the speed at impact.
-				if(MeTheObject.collider.name=="GroundPlane"||MeTheObject.collider.name=="Plane"||MeTheObject.collider.name=="cube1_Containier"
-					 ||MeTheObject.collider.name=="Wall"||MeTheObject.collider.name=="oiltank"||MeTheObject.collider.name=="Schrank")
+				if(collision.collider.name=="GroundPlane"||collision.collider.name=="Plane"||collision.collider.name=="cube1_Containier"
+					 ||collision.collider.name=="Wall"||collision.collider.name=="oiltank"||collision.collider.name=="Schrank")
 				{
 					// The guard makes flames and explosion fire only once per object.
 					if(!ObjectDestroyed)

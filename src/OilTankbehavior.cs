@@ -22,11 +22,11 @@ public class OilTankbehavior : MonoBehaviour {
 		largeFlames.enabled = false;
 	}
 	// Abfrage bei Kontakt..
-	void OnCollisionEnter(Collision MeTheOiltank)
+	void OnCollisionEnter(Collision collision)
 	{
-		foreach(ContactPoint contact in MeTheOiltank.contacts)
+		foreach(ContactPoint contact in collision.contacts)
 		{	// Wenn beim Kontakt die Geschwindigkeit einer der Achsen wenigstens 0.9f beträgt...
-			CollisionObject = MeTheOiltank.collider.name;
+			CollisionObject = collision.collider.name;
 			// The tank reacts from 0.9 per axis, far below the goods' 2, using speed from the last
 			// Update. Any colliding object counts.
 			if(xvelocity>=0.9f || yvelocity>=0.9f || zvelocity>=0.9f ||xvelocity<=-0.9f ||yvelocity<=-0.9f||zvelocity<=-0.9f)
