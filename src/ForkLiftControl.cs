@@ -143,7 +143,7 @@ public class ForkLiftControl : MonoBehaviour {
 		// The joystick offsets below are measured from this resting inset, so the texture must sit
 		// at its centre when the level starts.
 		JoystickStartPosX = JoystickTexture.pixelInset.x;
-		JoystickStartPosY = JoystickTexture.pixelInset.y;;
+		JoystickStartPosY = JoystickTexture.pixelInset.y;
 	}
 	
 	private int ForkMoveTrigger=1;
@@ -228,9 +228,9 @@ public class ForkLiftControl : MonoBehaviour {
 			//RESET KEY
 			if(Input.GetKey(KeyCode.Y)){
 				myself.transform.position=new Vector3(38.44443f,0.539f,-22.321f);
-				Quaternion RotationTest=new Quaternion();
-				RotationTest.eulerAngles=new Vector3(0f,91.2399f,0f);
-				myself.transform.rotation=RotationTest;
+				Quaternion ResetRotation=new Quaternion();
+				ResetRotation.eulerAngles=new Vector3(0f,91.2399f,0f);
+				myself.transform.rotation=ResetRotation;
 			}
 			
 		//MOTORCONTROLS
